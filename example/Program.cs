@@ -33,7 +33,16 @@ public static class Host
 		NovelSingleton.GameManager = new GameManager ();
 		StatusManager.enableEventClick = true;
 		addPrefabs ();
+		var root = add ("Root");
 		switch (args.FirstOrDefault ()) {
+		case "search":
+			var clickObject = root.AddComponent<ClickObject> ();
+			clickObject.text = "Something was thrown away in here.";
+			clickObject.life = 3;
+			add ("Background1", root).AddComponent<CanvasGroup> ();
+			add ("SampahTutup", root).AddComponent<Button> ().onClick.AddListener (clickObject.clickedFunction);
+			add ("Life", root);
+			break;
 		default:
 			throw new ArgumentException ("unknown scene: " + args.FirstOrDefault ());
 		}
