@@ -43,6 +43,17 @@ public static class Host
 			add ("SampahTutup", root).AddComponent<Button> ().onClick.AddListener (clickObject.clickedFunction);
 			add ("Life", root);
 			break;
+		case "shoot":
+			root.AddComponent<Shooting> ();
+			var crosshair = add ("Crosshair", root);
+			crosshair.AddComponent<HitCheck> ();
+			crosshair.AddComponent<CanvasGroup> ();
+			foreach (var part in new[] { "Criminal", "CriminalCrit" }) {
+				var criminal = add (part, root);
+				criminal.AddComponent<CanvasGroup> ();
+				criminal.transform.localPosition = new Vector3 (0, -200, 0);
+			}
+			break;
 		default:
 			throw new ArgumentException ("unknown scene: " + args.FirstOrDefault ());
 		}

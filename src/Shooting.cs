@@ -121,8 +121,8 @@ public class Shooting : MonoBehaviour {
 					bullet--;
 				}
 
-				// Starting from six, five misses bring the count to 1 and end the round.
-				if (bullet == 1)
+				// Starting from six, the sixth miss spends the last bullet and ends the round.
+				if (bullet == 0)
 					dead = true;
 			}
 		}
