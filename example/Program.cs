@@ -54,6 +54,11 @@ public static class Host
 				criminal.transform.localPosition = new Vector3 (0, -200, 0);
 			}
 			break;
+		case "credits":
+			root.AddComponent<End> ().speed = 400;
+			add ("Credit", root).transform.localPosition = new Vector3 (0, -800, 0);
+			add ("Background1", root);
+			break;
 		default:
 			throw new ArgumentException ("unknown scene: " + args.FirstOrDefault ());
 		}
