@@ -59,6 +59,14 @@ public static class Host
 			add ("Credit", root).transform.localPosition = new Vector3 (0, -800, 0);
 			add ("Background1", root);
 			break;
+		// The words are lines that the story has shown; the engine then runs [showlog].
+		case "log":
+			root.name = root.tag = "CanvasLog";
+			root.AddComponent<Canvas> ().enabled = false;
+			add ("Content", add ("ScrollView", root));
+			NovelSingleton.GameManager.logManager.getLogList ().AddRange (args.Skip (1));
+			new ShowlogComponent ().start ();
+			return screen ();
 		default:
 			throw new ArgumentException ("unknown scene: " + args.FirstOrDefault ());
 		}
