@@ -64,14 +64,9 @@ public class ClickObject : MonoBehaviour
 			StartCoroutine (lifes ());
 			// Once SampahTutup is gone, every click is charged through right2 until the blood is
 			// found.
-			if (GameObject.FindWithTag ("SampahTutup") == false) {
+			if (GameObject.FindWithTag ("SampahTutup") == false && GameObject.FindWithTag ("Blood") == false) {
 				right2 = false;
 			}
-			// Checked before the delayed deduction lands, so this is the click expected to take
-			// the last life.
-			if (life == 1) {
-				dead = true;
-			} 
 			clicked = true;
 		} else {
 			clicked = false;
@@ -106,6 +101,11 @@ public class ClickObject : MonoBehaviour
 		}
 		if (right2 == false) {
 			life -= 1;
+		}
+		// Checked once the deduction has landed, so a right click is never charged and the click
+		// that takes the last life fails the round.
+		if (life == 0) {
+			dead = true;
 		}
 	}
 

@@ -104,7 +104,7 @@ public class Shooting : MonoBehaviour {
 		}
 
 		if (Input.GetMouseButtonDown (0)) {
-			if (GameObject.FindWithTag ("Criminal").GetComponent<CanvasGroup> ().interactable || GameObject.FindWithTag ("CriminalCrit").GetComponent<CanvasGroup> ().interactable) {
+			if (GameObject.FindWithTag ("Criminal").GetComponent<CanvasGroup> ().interactable || (GameObject.FindWithTag ("CriminalCrit") && GameObject.FindWithTag ("CriminalCrit").GetComponent<CanvasGroup> ().interactable)) {
 				// A body hit is tested before a crit hit, so where both flags are set the suspect
 				// is caught, not killed.
 				if (hitCheck.hitted) {

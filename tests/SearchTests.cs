@@ -5,7 +5,8 @@ public class SearchTests
 	[Fact]
 	public void findingTheBinThenTheBloodAsksForSearchSuccess ()
 	{
-		var screen = Host.run ("search", "2", "click:SampahTutup", "2", "click:BloodButton", "1", "click:ChangeScene");
+		// The clicks after the blood is found cost no life.
+		var screen = Host.run ("search", "2", "click:SampahTutup", "2", "click:BloodButton", "1", "click", "1", "click:ChangeScene", "1");
 		Assert.Contains ("LifeCount (-294, 184) \": 3\"", screen);
 		Assert.DoesNotContain ("Background1", screen);
 		Assert.Contains ("Background2 (0, 0) alpha 0.5", screen);
@@ -28,10 +29,13 @@ public class SearchTests
 	[Fact]
 	public void runningOutOfLivesAsksForSearchFail ()
 	{
-		var screen = Host.run ("search", "1", "click", "1", "click", "1", "click");
+		var screen = Host.run ("search", "1", "click", "1", "click", "1", "click", "1");
 		Assert.Contains ("Background1 (0, 0) alpha 0.5", screen);
 		Assert.Contains ("Fail (0, 131)", screen);
 		Assert.Contains ("scenario asked for: none", screen);
-		Assert.Contains ("scenario asked for: wide/searchFail", Host.run ("search", "1", "click", "1", "click", "1", "click", "click:ChangeScene"));
+		Assert.Contains ("scenario asked for: wide/searchFail", Host.run ("search", "1", "click", "1", "click", "1", "click", "1", "click:ChangeScene"));
+		// Two quick misses at two lives both land; a right click at the last life does not fail.
+		Assert.Contains ("Fail (0, 131)", Host.run ("search", "1", "click", "1", "click", "click", "1"));
+		Assert.DoesNotContain ("Fail", Host.run ("search", "1", "click", "1", "click", "1", "click:SampahTutup", "2", "click:BloodButton", "1"));
 	}
 }
