@@ -16,22 +16,22 @@ public class HitCheck : MonoBehaviour {
 	void Update () {
 	}
 
-	void OnCollisionEnter2D (Collision2D criminal) {
-		if (criminal.gameObject.tag == "CriminalCrit") {
+	void OnCollisionEnter2D (Collision2D collision) {
+		if (collision.gameObject.tag == "CriminalCrit") {
 			hitCrit = true;
 		} 
 		
-		if (criminal.gameObject.tag == "Criminal") {
+		if (collision.gameObject.tag == "Criminal") {
 			hitted = true;
 		}
 	}
 
-	void OnCollisionExit2D (Collision2D criminal) {
-		if (criminal.gameObject.tag == "CriminalCrit") {
+	void OnCollisionExit2D (Collision2D collision) {
+		if (collision.gameObject.tag == "CriminalCrit") {
 			hitCrit = false;
 		}
 
-		if (criminal.gameObject.tag == "Criminal") {
+		if (collision.gameObject.tag == "Criminal") {
 			hitted = false;
 		}
 	}
