@@ -12,7 +12,7 @@ public class Shooting : MonoBehaviour {
 	bool maxLeft = true, maxRight = false;
 	public float speed, speed2, scaling, scalingSpeed, posY;
 	public int bullet;
-	Vector2 a, b, c, d;
+	Vector2 leftEnd, rightEnd, center;
 	HitCheck hitCheck;
 
 	// Use this for initialization
@@ -26,10 +26,10 @@ public class Shooting : MonoBehaviour {
 		scalingSpeed = scalingLimit;
 		bullet = 6;
 
-		a = new Vector2 (-67, -110);
-		b = new Vector2 (67, -110);
+		leftEnd = new Vector2 (-67, -110);
+		rightEnd = new Vector2 (67, -110);
 
-		d = new Vector2 (0, 0);
+		center = new Vector2 (0, 0);
 
 		crossHair = GameObject.FindWithTag ("Crosshair");
 		criminal = GameObject.FindWithTag ("Criminal");
@@ -60,7 +60,7 @@ public class Shooting : MonoBehaviour {
 			}
 
 			if (speed2 == scalingLimit) {
-				moveAim (a, b, speed);
+				moveAim (leftEnd, rightEnd, speed);
 				// Lerp clamps at 1, so the crosshair rests on the end point for up to a frame
 				// before the flip. Each sweep restarts at 0.1, so it begins a tenth of the way in
 				// from its start point.
@@ -71,7 +71,7 @@ public class Shooting : MonoBehaviour {
 			} 
 
 			if (speed == scalingLimit) {
-				moveAim (b, a, speed2);
+				moveAim (rightEnd, leftEnd, speed2);
 				if (speed2 > limitSpeed) {
 					maxLeft = true;
 					maxRight = false;
@@ -92,8 +92,8 @@ public class Shooting : MonoBehaviour {
 			if (criminal.GetComponent<RectTransform> ().position.y < 0) {
 				// The crit part is moved from the body's position, not its own, so both parts stay
 				// stacked at the same spot.
-				criminalCrit.GetComponent<RectTransform> ().localPosition = Vector2.MoveTowards (criminal.GetComponent<RectTransform>().localPosition, d, Time.deltaTime * posY);
-				criminal.GetComponent<RectTransform> ().localPosition = Vector2.MoveTowards (criminal.GetComponent<RectTransform>().localPosition, d, Time.deltaTime * posY);
+				criminalCrit.GetComponent<RectTransform> ().localPosition = Vector2.MoveTowards (criminal.GetComponent<RectTransform>().localPosition, center, Time.deltaTime * posY);
+				criminal.GetComponent<RectTransform> ().localPosition = Vector2.MoveTowards (criminal.GetComponent<RectTransform>().localPosition, center, Time.deltaTime * posY);
 			}
 
 			if (GameObject.FindWithTag ("CriminalCrit")) {
