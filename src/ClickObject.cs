@@ -23,7 +23,6 @@ public class ClickObject : MonoBehaviour
 	bool clicked;
 	public int life;
 	int triggerWait;
-	float tempWait;
 
 	void Start ()
 	{
