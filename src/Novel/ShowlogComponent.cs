@@ -25,10 +25,7 @@ namespace Novel
             // back on.
             StatusManager.enableEventClick = false;
 
-            GameObject ui;
-
-            ui = GameObject.Find("CanvasLog");
-            ui.GetComponent<Canvas>().enabled = true;
+            GameObject.Find("CanvasLog").GetComponent<Canvas>().enabled = true;
             List<string> logs = NovelSingleton.GameManager.logManager.getLogList();
             GameObject prefab = Resources.Load(GameSetting.PATH_PREFAB + "LogContent") as GameObject;
             GameObject content = GameObject.Find("CanvasLog/ScrollView/Content");
